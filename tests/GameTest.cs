@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -32,6 +33,41 @@ public abstract class GameTest : IDisposable
         }
         PlayerPrefs.filePath = null;
         File.Delete(prefsFile);
+    }
+
+    protected static PlayerControl Player => GameObject.Find("Player").GetComponent<PlayerControl>();
+
+    protected static string Scene => SceneManager.GetActiveScene().name;
+
+    protected static bool Shown(string name) => GameObject.Find(name) != null;
+
+    /// <summary>
+    /// Continues from the title menu a game saved in scene at (x, y), with score 30, distance 7 and
+    /// the given progress flags.
+    /// </summary>
+    protected static void ContinueIn(string scene, float x, float y, params string[] flags)
+    {
+        PlayerPrefs.SetString("PlayerScene", scene);
+        PlayerPrefs.SetFloat("PlayerPosX", x);
+        PlayerPrefs.SetFloat("PlayerPosY", y);
+        PlayerPrefs.SetInt("PlayerScore", 30);
+        PlayerPrefs.SetString("StartTime", "01/12/2026");
+        PlayerPrefs.SetInt("DistanceTravelled", 7);
+        foreach (string flag in flags)
+        {
+            PlayerPrefs.SetInt(flag, 1);
+        }
+        Press("return", "z");
+    }
+
+    /// <summary>
+    /// Puts the player and its move target at (x, y), facing direction.
+    /// </summary>
+    protected static void Place(float x, float y, int direction)
+    {
+        Player.transform.position = new Vector3(x, y, 0);
+        GameObject.Find("MovePoint").transform.position = new Vector3(x, y, 0);
+        Player.direction = direction;
     }
 
     protected static string Press(params string[] lines)
