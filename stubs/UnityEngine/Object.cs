@@ -69,8 +69,6 @@ namespace UnityEngine
             all.Add(this);
         }
 
-        public bool activeSelf => active;
-
         public bool activeInHierarchy => !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));

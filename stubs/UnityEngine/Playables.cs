@@ -9,9 +9,8 @@ namespace UnityEngine.Playables
         readonly List<(double time, Action receiver)> signals = new List<(double time, Action receiver)>();
         int nextSignal;
         bool playing;
+        double time;
         internal double speed = 1;
-
-        public double time { get; private set; }
 
         // Stand-in only: how long the timeline is.
         public double duration;
