@@ -90,6 +90,7 @@ public class MenuControl : MonoBehaviour
                     break;
 
                 case 3 :
+                    DataHandler.score = -1;
                     SceneManager.LoadScene("TitleScreen");
                     break;
 

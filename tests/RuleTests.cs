@@ -212,12 +212,18 @@ public class SavingRuleTests : GameTest
     }
 
     [Fact]
-    public void AfterADoorTheCarriedStateWinsOverTheSave()
+    public void ReturnToMenuDropsTheCarriedStateSoContinueAndNewGameStartFromThePrefs()
     {
         ContinueIn("Study", 5.5f, -3, "Game4");
-        Press("down", "c", "up", "z", "return", "z");
-        Assert.Equal("Study", Scene);
-        Assert.True(Player.transform.position == new Vector3(-7.5f, -4, 0));
+        Press("down", "right", "c", "z", "c", "right", "c", "up", "z", "return", "z");
+        Assert.Equal("Library", Scene);
+        Assert.True(Player.transform.position == new Vector3(-6.5f, -4, 0));
+        Assert.Equal(8, Player.distanceTravelled);
+
+        Press("c", "up", "z", "return", "down", "z", "");
+        Assert.Equal("EntranceHall", Scene);
+        Assert.True(Player.transform.position == new Vector3(0.5f, 0, 0));
+        Assert.Equal(0, Player.score);
     }
 }
 
