@@ -93,75 +93,75 @@ public class DialogueControl : MonoBehaviour
 
         navy1 = (TextAsset)Resources.Load("Dialogue/EntranceHall/Navy1");
         // Splitting on '\n' alone keeps any '\r' from files saved with CRLF endings, so it gets
-        // typed out at the end of the line. A trailing newline yields a final empty line, which
-        // makes DetermineName throw on textLine[0].
-        navy1lines = new List<string>(navy1.text.Split('\n'));
+        // typed out at the end of the line. A trailing newline is trimmed first, so it yields no
+        // final empty line.
+        navy1lines = new List<string>(navy1.text.TrimEnd('\n').Split('\n'));
 
         picture1 = (TextAsset)Resources.Load("Dialogue/EntranceHall/Picture1");
-        picture1lines = new List<string>(picture1.text.Split('\n'));
+        picture1lines = new List<string>(picture1.text.TrimEnd('\n').Split('\n'));
 
         picture2 = (TextAsset)Resources.Load("Dialogue/EntranceHall/Picture2");
-        picture2lines = new List<string>(picture2.text.Split('\n'));
+        picture2lines = new List<string>(picture2.text.TrimEnd('\n').Split('\n'));
 
         navy2 = (TextAsset)Resources.Load("Dialogue/EntranceHall/Navy2");
-        navy2lines = new List<string>(navy2.text.Split('\n'));
+        navy2lines = new List<string>(navy2.text.TrimEnd('\n').Split('\n'));
 
         mrsblack1 = (TextAsset)Resources.Load("Dialogue/EntranceHall/MrsBlack1");
-        mrsblack1lines = new List<string>(mrsblack1.text.Split('\n'));
+        mrsblack1lines = new List<string>(mrsblack1.text.TrimEnd('\n').Split('\n'));
 
         mrsblack2 = (TextAsset)Resources.Load("Dialogue/Study/MrsBlack2");
-        mrsblack2lines = new List<string>(mrsblack2.text.Split('\n'));
+        mrsblack2lines = new List<string>(mrsblack2.text.TrimEnd('\n').Split('\n'));
 
         mrblack1 = (TextAsset)Resources.Load("Dialogue/Study/MrBlack1");
-        mrblack1lines = new List<string>(mrblack1.text.Split('\n'));
+        mrblack1lines = new List<string>(mrblack1.text.TrimEnd('\n').Split('\n'));
 
         drgrey1 = (TextAsset)Resources.Load("Dialogue/Library/DrGrey1");
-        drgrey1lines = new List<string>(drgrey1.text.Split('\n'));
+        drgrey1lines = new List<string>(drgrey1.text.TrimEnd('\n').Split('\n'));
 
         book1 = (TextAsset)Resources.Load("Dialogue/Library/Book1");
-        book1lines = new List<string>(book1.text.Split('\n'));
+        book1lines = new List<string>(book1.text.TrimEnd('\n').Split('\n'));
 
         book2 = (TextAsset)Resources.Load("Dialogue/Library/Book2");
-        book2lines = new List<string>(book2.text.Split('\n'));
+        book2lines = new List<string>(book2.text.TrimEnd('\n').Split('\n'));
 
         book3 = (TextAsset)Resources.Load("Dialogue/Library/Book3");
-        book3lines = new List<string>(book3.text.Split('\n'));
+        book3lines = new List<string>(book3.text.TrimEnd('\n').Split('\n'));
 
         instrument1 = (TextAsset)Resources.Load("Dialogue/LivingRoom/Instrument1");
-        instrument1lines = new List<string>(instrument1.text.Split('\n'));
+        instrument1lines = new List<string>(instrument1.text.TrimEnd('\n').Split('\n'));
 
         telly1 = (TextAsset)Resources.Load("Dialogue/LivingRoom/Telly1");
-        telly1lines = new List<string>(telly1.text.Split('\n'));
+        telly1lines = new List<string>(telly1.text.TrimEnd('\n').Split('\n'));
 
         painting1 = (TextAsset)Resources.Load("Dialogue/LivingRoom/Painting1");
-        painting1lines = new List<string>(painting1.text.Split('\n'));
+        painting1lines = new List<string>(painting1.text.TrimEnd('\n').Split('\n'));
 
         mrsblack3 = (TextAsset)Resources.Load("Dialogue/Kitchen/MrsBlack3");
-        mrsblack3lines = new List<string>(mrsblack3.text.Split('\n'));
+        mrsblack3lines = new List<string>(mrsblack3.text.TrimEnd('\n').Split('\n'));
 
         drgrey2 = (TextAsset)Resources.Load("Dialogue/Kitchen/DrGrey2");
-        drgrey2lines = new List<string>(drgrey2.text.Split('\n'));
+        drgrey2lines = new List<string>(drgrey2.text.TrimEnd('\n').Split('\n'));
 
         maya1 = (TextAsset)Resources.Load("Dialogue/Kitchen/Maya1");
-        maya1lines = new List<string>(maya1.text.Split('\n'));
+        maya1lines = new List<string>(maya1.text.TrimEnd('\n').Split('\n'));
 
         chef1 = (TextAsset)Resources.Load("Dialogue/Kitchen/Chef1");
-        chef1lines = new List<string>(chef1.text.Split('\n'));
+        chef1lines = new List<string>(chef1.text.TrimEnd('\n').Split('\n'));
 
         navy3 = (TextAsset)Resources.Load("Dialogue/Kitchen/Navy3");
-        navy3lines = new List<string>(navy3.text.Split('\n'));
+        navy3lines = new List<string>(navy3.text.TrimEnd('\n').Split('\n'));
 
         wonder1 = (TextAsset)Resources.Load("Dialogue/Attic/Wonder1");
-        wonder1lines = new List<string>(wonder1.text.Split('\n'));
+        wonder1lines = new List<string>(wonder1.text.TrimEnd('\n').Split('\n'));
 
         book5 = (TextAsset)Resources.Load("Dialogue/Attic/Book5");
-        book5lines = new List<string>(book5.text.Split('\n'));
+        book5lines = new List<string>(book5.text.TrimEnd('\n').Split('\n'));
 
         book6 = (TextAsset)Resources.Load("Dialogue/Attic/Book6");
-        book6lines = new List<string>(book6.text.Split('\n'));
+        book6lines = new List<string>(book6.text.TrimEnd('\n').Split('\n'));
 
         computer1 = (TextAsset)Resources.Load("Dialogue/Attic/Computer1");
-        computer1lines = new List<string>(computer1.text.Split('\n'));
+        computer1lines = new List<string>(computer1.text.TrimEnd('\n').Split('\n'));
 
     }
 

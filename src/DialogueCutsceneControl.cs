@@ -42,13 +42,13 @@ public class DialogueCutsceneControl : MonoBehaviour
         numberNames.Add('9',"MysteryMan Coal");
 
         cc1 = (TextAsset)Resources.Load("Dialogue/Cutscene/CC1");
-        cc1lines = new List<string>(cc1.text.Split('\n'));
+        cc1lines = new List<string>(cc1.text.TrimEnd('\n').Split('\n'));
 
         cc2 = (TextAsset)Resources.Load("Dialogue/Cutscene/CC2");
-        cc2lines = new List<string>(cc2.text.Split('\n'));
+        cc2lines = new List<string>(cc2.text.TrimEnd('\n').Split('\n'));
 
         cc3 = (TextAsset)Resources.Load("Dialogue/Cutscene/CC3");
-        cc3lines = new List<string>(cc3.text.Split('\n'));
+        cc3lines = new List<string>(cc3.text.TrimEnd('\n').Split('\n'));
 
     }
 

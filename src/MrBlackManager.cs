@@ -30,8 +30,8 @@ public class MrBlackManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Unlike the other characters, this check ignores the dialogue, menu and puzzle flags.
-        if (PlayerIsTalkable() && Input.GetKeyDown(KeyCode.Z)) {
+        // No interaction while dialogue, menu or puzzle is active.
+        if (!playerControl.inDialogue && !playerControl.inMenu && !playerControl.inPuzzle && PlayerIsTalkable() && Input.GetKeyDown(KeyCode.Z)) {
             // Only the key's presence matters; its bool value is discarded into False.
             if (playerControl.PuzzleProgress.TryGetValue("Puzzle7", out False)) {
                 // Same save layout as the pause menu's save entry, so the closing scene can
@@ -61,8 +61,7 @@ public class MrBlackManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The below-side half-step offset here is 1.5 tiles, not 0.5, so the player can talk from
-    /// farther below this character.
+    /// Needs an exact position one or half a tile away on an axis while facing this character.
     /// </summary>
     bool PlayerIsTalkable() {
         if (player.transform.position == (transform.position + Vector3.up) && playerControl.direction == playerControl.DOWN) {
@@ -77,7 +76,7 @@ public class MrBlackManager : MonoBehaviour
             return true;
         } else if (player.transform.position == (transform.position + Vector3.right*.5f) && playerControl.direction == playerControl.LEFT) {
             return true;
-        } else if (player.transform.position == (transform.position + Vector3.down*1.5f) && playerControl.direction == playerControl.UP) {
+        } else if (player.transform.position == (transform.position + Vector3.down*.5f) && playerControl.direction == playerControl.UP) {
             return true;
         } else if (player.transform.position == (transform.position + Vector3.left*.5f) && playerControl.direction == playerControl.RIGHT) {
             return true;

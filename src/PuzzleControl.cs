@@ -123,9 +123,9 @@ public class PuzzleControl : MonoBehaviour
         // Example: "Red Door\n" becomes "reddoor" before matching.
         answer = answer.ToLower();
         ProcessingImage.color = transparent;
-        // A substring match against the whole answer file, so any fragment of it is accepted; the
-        // empty answer is rejected separately.
-        if(answerStrings.Contains(answer) && answer != ""){
+        // The answer must equal the whole answer file, trimmed and lowercased; the empty answer is
+        // rejected separately.
+        if(answerStrings.Trim().ToLower() == answer && answer != ""){
             CorrectImage.color = nontransparent;
             // Points are given on every correct answer, even when the puzzle is already marked
             // solved.

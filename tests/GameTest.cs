@@ -19,6 +19,7 @@ public abstract class GameTest : IDisposable
         .Where(f => !f.IsLiteral && !f.IsInitOnly).ToArray();
     readonly object[] savedStatics = statics.Select(f => f.GetValue(null)).ToArray();
     protected readonly string prefsFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
+    Action restoreResources = () => { };
 
     protected GameTest()
     {
@@ -33,6 +34,18 @@ public abstract class GameTest : IDisposable
         }
         PlayerPrefs.filePath = null;
         File.Delete(prefsFile);
+        restoreResources();
+    }
+
+    /// <summary>
+    /// Ends the Resources text file with a newline, as an editor saves it, until the test ends.
+    /// </summary>
+    protected void EndWithNewline(string resource)
+    {
+        string file = Path.Combine(AppContext.BaseDirectory, "Resources", resource + ".txt");
+        string text = File.ReadAllText(file);
+        restoreResources += () => File.WriteAllText(file, text);
+        File.WriteAllText(file, text + "\n");
     }
 
     protected static PlayerControl Player => GameObject.Find("Player").GetComponent<PlayerControl>();

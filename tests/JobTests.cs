@@ -97,10 +97,15 @@ public class JobTests : GameTest
     [InlineData("Attic", -3.5f, -3, "Book5", null)]
     [InlineData("Attic", -1.5f, -3, "Book6", null)]
     [InlineData("Attic", 0.5f, -3, "Computer1", null)]
-    public void EachHouseDialoguePlaysThroughItsObjectToTheEndAndRecordsItsFlag(string room, float x, float y, string script, string flag, string before = null)
+    [InlineData("EntranceHall", -3.5f, 1, "Navy1", "Game1", null, true)]
+    public void EachHouseDialoguePlaysThroughItsObjectToTheEndAndRecordsItsFlag(string room, float x, float y, string script, string flag, string before = null, bool newlineAtEnd = false)
     {
-        ContinueIn(room, x, y, before ?? "Game1");
         string[] lines = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources/Dialogue", room, script + ".txt")).Split('\n');
+        if (newlineAtEnd)
+        {
+            EndWithNewline("Dialogue/" + room + "/" + script);
+        }
+        ContinueIn(room, x, y, before ?? "Game1");
         Assert.Contains("line1: " + lines[0].Split('~')[1], Press("z"));
 
         foreach (string line in lines)
@@ -228,9 +233,15 @@ public class JobTests : GameTest
         Assert.Equal(new[] { "Puzzle4" }, Player.PuzzleProgress.Keys);
     }
 
-    [Fact]
-    public void MrBlackAfterPuzzle7SavesAndTheClosingCinematicPlaysItsDialoguesThenTheCredits()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void MrBlackAfterPuzzle7SavesAndTheClosingCinematicPlaysItsDialoguesThenTheCredits(bool newlineAtEnd)
     {
+        if (newlineAtEnd)
+        {
+            EndWithNewline("Dialogue/Cutscene/CC1");
+        }
         ContinueIn("Study", 0.5f, -1, "Puzzle7");
         PlayerPrefs.DeleteAll();
         Press("z");

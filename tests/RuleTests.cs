@@ -46,8 +46,9 @@ public class PuzzleRuleTests : GameTest
     [Theory]
     [InlineData("C lo CK", true)]
     [InlineData("clack", false)]
+    [InlineData("c", false)]
     [InlineData("", false)]
-    public void AnAnswerIsJudgedWithoutCaseOrSpacesAndAWrongOrEmptyOneScoresNothing(string answer, bool right)
+    public void AnAnswerIsJudgedWithoutCaseOrSpacesAndAWrongPartialOrEmptyOneScoresNothing(string answer, bool right)
     {
         ContinueIn("EntranceHall", -1.5f, 1, "Game1");
         string screen = Press("z", "z", "type " + answer, "return");
