@@ -12,7 +12,6 @@ public class Board1Manager : MonoBehaviour
     public static PlayerControl playerControl;
     public DialogueControl dialogueControl;
     public PuzzleControl puzzleControl;
-    bool False;
 
     // Start is called before the first frame update
     void Start()

@@ -11,7 +11,6 @@ public class Book4Manager : MonoBehaviour
     public static PlayerControl playerControl;
     public DialogueControl dialogueControl;
     public PuzzleControl puzzleControl;
-    bool False;
 
     // Start is called before the first frame update
     void Start()

@@ -10,7 +10,6 @@ public class Book6Manager : MonoBehaviour
     /// </summary>
     public static PlayerControl playerControl;
     public DialogueControl dialogueControl;
-    bool False;
 
     // Start is called before the first frame update
     void Start()

@@ -14,11 +14,6 @@ public class Door1Manager : MonoBehaviour
     public static PlayerControl playerControl;
     public DialogueControl dialogueControl;
     public PuzzleControl puzzleControl;
-    /// <summary>
-    /// Only used as the out target for TryGetValue. The flags count as set when the key is present,
-    /// whatever the stored value.
-    /// </summary>
-    bool False;
     public GameObject timelineManager;
     public PlayableDirector director;
     public Animator animator;
@@ -38,13 +33,14 @@ public class Door1Manager : MonoBehaviour
         if (!playerControl.inPuzzle && !playerControl.inDialogue && !playerControl.inMenu && PlayerIsTalkable() && Input.GetKeyDown(KeyCode.UpArrow))
         {
             // Between Puzzle2 and Game3, entering starts the cutscene. Before Puzzle2 the door
-            // does nothing.
-            if(playerControl.PuzzleProgress.TryGetValue("Puzzle2",out False) && !playerControl.GameProgress.TryGetValue("Game3",out False))
+            // does nothing. The flags count as set when the key is present, whatever the stored
+            // value.
+            if(playerControl.PuzzleProgress.TryGetValue("Puzzle2",out _) && !playerControl.GameProgress.TryGetValue("Game3",out _))
             {
                 playerControl.inCutscene = true;
                 timelineManager.SetActive(true);            
             }
-            else if(playerControl.GameProgress.TryGetValue("Game3",out False))
+            else if(playerControl.GameProgress.TryGetValue("Game3",out _))
             {
                 // Static DataHandler carries state across LoadScene, because this scene's objects
                 // are destroyed. Position is the spawn point in the Study scene.

@@ -10,7 +10,6 @@ public class DrGreyManager : MonoBehaviour
     public Canvas dialogueManager;
     public static PlayerControl playerControl;
     public DialogueControl dialogueControl;
-    bool False;
     // Start is called before the first frame update
     void Start()
     {

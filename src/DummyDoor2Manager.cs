@@ -13,7 +13,6 @@ public class DummyDoor2Manager : MonoBehaviour
 	/// Static: every instance shares it and each Start reassigns it.
 	/// </summary>
 	public static PlayerControl playerControl;
-	public bool False;
 
 	void Start()
 	{
@@ -24,8 +23,8 @@ public class DummyDoor2Manager : MonoBehaviour
 	void Update()
 	{
 		// TryGetValue only tests that the "Game4" key exists. A stored false still passes, and the
-		// looked-up value is written into the False field.
-		if (!playerControl.inPuzzle && !playerControl.inDialogue && !playerControl.inMenu && playerControl.GameProgress.TryGetValue("Game4", out False) && PlayerIsTalkable() && Input.GetKeyDown(KeyCode.DownArrow))
+		// looked-up value is discarded.
+		if (!playerControl.inPuzzle && !playerControl.inDialogue && !playerControl.inMenu && playerControl.GameProgress.TryGetValue("Game4", out _) && PlayerIsTalkable() && Input.GetKeyDown(KeyCode.DownArrow))
 		{
 			// LoadScene unloads this scene, so carried state goes into DataHandler first.
 			DataHandler.score = playerControl.score;

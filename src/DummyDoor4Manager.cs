@@ -13,7 +13,6 @@ public class DummyDoor4Manager : MonoBehaviour
 	/// Static and shared across instances; each Start reassigns it.
 	/// </summary>
 	public static PlayerControl playerControl;
-	public bool False;
 
 
 	void Start()
@@ -25,8 +24,8 @@ public class DummyDoor4Manager : MonoBehaviour
 	void Update()
 	{
 		// Each TryGetValue checks only that the key is present, not that its value is true. Both
-		// lookups must succeed, and each writes into the False field.
-		if(!playerControl.inPuzzle && !playerControl.inDialogue && !playerControl.inMenu && playerControl.PuzzleProgress.TryGetValue("Puzzle4", out False) && playerControl.GameProgress.TryGetValue("Game5", out False) && PlayerIsTalkable() && Input.GetKeyDown(KeyCode.DownArrow))
+		// lookups must succeed, and their values are discarded.
+		if(!playerControl.inPuzzle && !playerControl.inDialogue && !playerControl.inMenu && playerControl.PuzzleProgress.TryGetValue("Puzzle4", out _) && playerControl.GameProgress.TryGetValue("Game5", out _) && PlayerIsTalkable() && Input.GetKeyDown(KeyCode.DownArrow))
 		{
 			// The scene is unloaded by LoadScene, so the state to carry over is stored in
 			// DataHandler first.

@@ -13,7 +13,6 @@ public class DummyDoor6Manager : MonoBehaviour
 	/// Static, so all instances share it and each Start replaces it.
 	/// </summary>
 	public static PlayerControl playerControl;
-	public bool False;
 
 
 	void Start()
@@ -25,8 +24,8 @@ public class DummyDoor6Manager : MonoBehaviour
 	void Update()
 	{
 		// Key presence is all that is checked: a stored false for Game6 or Puzzle5 still lets the
-		// player through. Each out value lands in the False field.
-		if (!playerControl.inPuzzle && !playerControl.inDialogue && !playerControl.inMenu && playerControl.GameProgress.TryGetValue("Game6", out False) && playerControl.PuzzleProgress.TryGetValue("Puzzle5", out False) && PlayerIsTalkable() && Input.GetKeyDown(KeyCode.DownArrow))
+		// player through. Each out value is discarded.
+		if (!playerControl.inPuzzle && !playerControl.inDialogue && !playerControl.inMenu && playerControl.GameProgress.TryGetValue("Game6", out _) && playerControl.PuzzleProgress.TryGetValue("Puzzle5", out _) && PlayerIsTalkable() && Input.GetKeyDown(KeyCode.DownArrow))
 		{
 			// These must be written before LoadScene, which unloads this scene.
 			DataHandler.score = playerControl.score;

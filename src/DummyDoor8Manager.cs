@@ -13,7 +13,6 @@ public class DummyDoor8Manager : MonoBehaviour
 	/// Static and shared; each Start overwrites it.
 	/// </summary>
 	public static PlayerControl playerControl;
-	public bool False;
 
 
 	void Start()
@@ -25,9 +24,9 @@ public class DummyDoor8Manager : MonoBehaviour
 	void Update()
 	{
 		// Every lookup must find its key, and the values are not checked. Game11 is added by
-		// Maya2Manager when the player talks to that character. The out values all land in the
-		// False field.
-		if(!playerControl.inPuzzle && !playerControl.inDialogue && !playerControl.inMenu && playerControl.GameProgress.TryGetValue("Game7", out False) && playerControl.GameProgress.TryGetValue("Game8", out False) && playerControl.GameProgress.TryGetValue("Game9", out False) && playerControl.GameProgress.TryGetValue("Game10", out False) && playerControl.GameProgress.TryGetValue("Game11", out False) && playerControl.PuzzleProgress.TryGetValue("Puzzle6", out False) && PlayerIsTalkable() && Input.GetKeyDown(KeyCode.DownArrow))
+		// Maya2Manager when the player talks to that character. The out values are all
+		// discarded.
+		if(!playerControl.inPuzzle && !playerControl.inDialogue && !playerControl.inMenu && playerControl.GameProgress.TryGetValue("Game7", out _) && playerControl.GameProgress.TryGetValue("Game8", out _) && playerControl.GameProgress.TryGetValue("Game9", out _) && playerControl.GameProgress.TryGetValue("Game10", out _) && playerControl.GameProgress.TryGetValue("Game11", out _) && playerControl.PuzzleProgress.TryGetValue("Puzzle6", out _) && PlayerIsTalkable() && Input.GetKeyDown(KeyCode.DownArrow))
 		{
 			// Stored in DataHandler statics before LoadScene unloads this scene.
 			DataHandler.score = playerControl.score;

@@ -19,7 +19,6 @@ public class Fridge1Manager : MonoBehaviour
 	/// Start does not look this up, so it must be assigned in the Inspector.
 	/// </summary>
 	public PuzzleControl puzzleControl;
-	private bool False;
 
 
 	void Start()

@@ -18,7 +18,6 @@ public class FruitBowlManager : MonoBehaviour
 	/// Start never assigns this, so it has to be set in the Inspector.
 	/// </summary>
 	public PuzzleControl puzzleControl;
-	private bool False;
 
 
 	void Start()
@@ -30,8 +29,8 @@ public class FruitBowlManager : MonoBehaviour
 	void Update()
 	{
 		// Only the presence of the Game2 key is checked, not its value. The looked-up value is
-		// written into the False field.
-		if (!playerControl.inPuzzle && !playerControl.inDialogue && !playerControl.inMenu && PlayerIsTalkable() && Input.GetKeyDown("z") && playerControl.GameProgress.TryGetValue("Game2", out False))
+		// discarded.
+		if (!playerControl.inPuzzle && !playerControl.inDialogue && !playerControl.inMenu && PlayerIsTalkable() && Input.GetKeyDown("z") && playerControl.GameProgress.TryGetValue("Game2", out _))
 		{
 			puzzleControl.PlayPuzzle("2");
 		}

@@ -15,7 +15,6 @@ public class InstrumentManager : MonoBehaviour
 	/// </summary>
 	public static PlayerControl playerControl;
 	public DialogueControl dialogueControl;
-	private bool False;
 
 
 	void Start()

@@ -18,7 +18,6 @@ public class MapManager : MonoBehaviour
 	/// Start does not assign this, so it must be set in the Inspector.
 	/// </summary>
 	public PuzzleControl puzzleControl;
-	private bool False;
 
 
 	void Start()

@@ -14,7 +14,6 @@ public class Maya2Manager : MonoBehaviour
 	/// </summary>
 	public static PlayerControl playerControl;
 	public DialogueControl dialogueControl;
-	private bool False;
 
 
 	void Start()

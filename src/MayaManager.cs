@@ -16,7 +16,6 @@ public class MayaManager : MonoBehaviour
     public static PlayerControl playerControl; //PlayerControl script to access data
     public DialogueControl dialogueControl; //DialogueControl script to access data
     public PuzzleControl puzzleControl;
-    bool False;
 
     // Start is called before the first frame update
     void Start()
@@ -29,9 +28,9 @@ public class MayaManager : MonoBehaviour
     {
         if (!playerControl.inPuzzle && !playerControl.inDialogue && !playerControl.inMenu) {
             if (PlayerIsTalkable() && Input.GetKeyDown(KeyCode.Z)) {
-                // TryGetValue only tests that the key exists; the stored bool lands in False and
-                // is ignored, so a false entry still unlocks the puzzle.
-                if (playerControl.GameProgress.TryGetValue("Game1", out False)) {
+                // TryGetValue only tests that the key exists; the stored bool is discarded,
+                // so a false entry still unlocks the puzzle.
+                if (playerControl.GameProgress.TryGetValue("Game1", out _)) {
                     puzzleControl.PlayPuzzle("1");
                 }
             }

@@ -17,7 +17,6 @@ public class MrBlackManager : MonoBehaviour
     public static PlayerControl playerControl; //PlayerControl script to access data
     public DialogueControl dialogueControl; //DialogueControl script to access data
     public PlayableDirector director;
-    bool False;
 
     // Start is called before the first frame update
     void Start()
@@ -32,8 +31,8 @@ public class MrBlackManager : MonoBehaviour
     {
         // No interaction while dialogue, menu or puzzle is active.
         if (!playerControl.inDialogue && !playerControl.inMenu && !playerControl.inPuzzle && PlayerIsTalkable() && Input.GetKeyDown(KeyCode.Z)) {
-            // Only the key's presence matters; its bool value is discarded into False.
-            if (playerControl.PuzzleProgress.TryGetValue("Puzzle7", out False)) {
+            // Only the key's presence matters; its bool value is discarded.
+            if (playerControl.PuzzleProgress.TryGetValue("Puzzle7", out _)) {
                 // Same save layout as the pause menu's save entry, so the closing scene can
                 // restore state from PlayerPrefs.
                 PlayerPrefs.SetFloat("PlayerPosX", (Mathf.Floor(player.transform.position.x)) + .5f);

@@ -14,7 +14,6 @@ public class MrsBlack2Manager : MonoBehaviour
     /// </summary>
     public static PlayerControl playerControl; //PlayerControl script to access data
     public DialogueControl dialogueControl; //DialogueControl script to access data
-    bool False;
 
     // Start is called before the first frame update
     void Start()

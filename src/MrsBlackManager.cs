@@ -11,7 +11,6 @@ public class MrsBlackManager : MonoBehaviour
     public Canvas dialogueManager; //DialogueManager gameobject
     public static PlayerControl playerControl; //PlayerControl script to access data
     public DialogueControl dialogueControl; //DialogueControl script to access data
-    bool False;
     /// <summary>
     /// Assigned in the Inspector; Start plays the idle-facing-down state.
     /// </summary>

@@ -15,7 +15,6 @@ public class NavyManager : MonoBehaviour
     /// </summary>
     public static PlayerControl playerControl; //PlayerControl script to access data
     public DialogueControl dialogueControl; //DialogueControl script to access data
-    bool False;
 
     // Start is called before the first frame update
     void Start()
@@ -31,8 +30,8 @@ public class NavyManager : MonoBehaviour
         // Guard keeps this from opening while other interactions are active.
         if (!playerControl.inDialogue && !playerControl.inMenu && !playerControl.inPuzzle) {
             if (PlayerIsTalkable() && Input.GetKeyDown(KeyCode.Z)) {
-                // Only presence is tested; the stored value goes to False and is not used.
-                if (playerControl.PuzzleProgress.TryGetValue("Puzzle1", out False)) {
+                // Only presence is tested; the stored value is discarded.
+                if (playerControl.PuzzleProgress.TryGetValue("Puzzle1", out _)) {
                     playerControl.inDialogue = true;
                     dialogueControl.PlayDialogue("navy2");
                     try {

@@ -15,7 +15,6 @@ public class Passport1Manager : MonoBehaviour
     public static PlayerControl playerControl; //PlayerControl script to access data
     public DialogueControl dialogueControl; //DialogueControl script to access data
     public PuzzleControl puzzleControl;
-    bool False;
 
     // Start is called before the first frame update
     void Start()

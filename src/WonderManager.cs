@@ -12,7 +12,6 @@ public class WonderManager : MonoBehaviour
     /// </summary>
     public static PlayerControl playerControl;
     public DialogueControl dialogueControl;
-    private bool False;
 
     void Start()
     {
