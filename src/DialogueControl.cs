@@ -380,7 +380,7 @@ public class DialogueControl : MonoBehaviour
         foreach (char c in textLine)
         {
             line.text += c;
-            yield return new WaitForSeconds(.033333335f);
+            yield return new WaitForSeconds(1f / 30f);
         }
     }
 }

@@ -160,7 +160,7 @@ public class DialogueCutsceneControl : MonoBehaviour
         foreach (char c in textLine)
         {
             line.text += c;
-            yield return new WaitForSeconds(.033333335f);
+            yield return new WaitForSeconds(1f / 30f);
         }
     }
 }
