@@ -39,17 +39,17 @@ public class ControllerScriptTitleMenu : MonoBehaviour
         updateText.selected = selected;
         if(Input.GetKeyDown("z")){
             // Continue does nothing unless a scene name was saved.
-            if((selected) == 0&&PlayerPrefs.HasKey("PlayerScene")){
+            if(selected == 0&&PlayerPrefs.HasKey("PlayerScene")){
                 SceneManager.LoadScene(PlayerPrefs.GetString("PlayerScene"));
             }
-            if((selected) == 1){
+            if(selected == 1){
                 // New game wipes every saved preference, including scores and progress, and
                 // removes the object named "Music" before the opening cinematic.
                 PlayerPrefs.DeleteAll();
                 Destroy(GameObject.Find("Music"));
                 SceneManager.LoadScene("OpeningCinematic");
             }
-           if((selected) == 2){
+           if(selected == 2){
                 // Ignored inside the editor.
                 Application.Quit();
             }

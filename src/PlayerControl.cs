@@ -77,7 +77,7 @@ public class PlayerControl : MonoBehaviour
             score = DataHandler.score;
             distanceTravelled = DataHandler.distanceTravelled;
             startTime = DataHandler.startTime;
-            gameObject.transform.position = new Vector3(DataHandler.position.x,DataHandler.position.y,DataHandler.position.z);
+            gameObject.transform.position = DataHandler.position;
             // movePoint is placed on the carried position before it is detached, or the player
             // would walk back to its old target.
             movePoint.transform.position = gameObject.transform.position;

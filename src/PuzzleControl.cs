@@ -115,9 +115,8 @@ public class PuzzleControl : MonoBehaviour
         PuzzleImageValueText.color = transparent;
         ProcessingImage.color = nontransparent;
         yield return new WaitForSeconds(1f);
-        string answer = "";
         // The answer is taken from the displayed Text, not from AnswerField.text.
-        answer = AnswerFieldText.text;
+        string answer = AnswerFieldText.text;
         answer = answer.Replace(" ", "");
         answer = answer.Replace("\n","");
         // Example: "Red Door\n" becomes "reddoor" before matching.
